@@ -16,7 +16,7 @@ public static class Program
     public static void Main(string[] args)
     {
         Console.WriteLine(Usage);
-        Load(args.Length > 0 ? int.Parse(args[0]) : 1);
+        Load(args.Length > 0 ? int.Parse(args[0]) : 0);
         string command;
         while (!Application.quitRequested && (command = Console.ReadLine()) != null && Run(command))
         {
@@ -37,7 +37,7 @@ public static class Program
     {
         string[] words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         float x = 0, y = 0;
-        bool numbers = words.Length == 3 ? Number(words[1], out x) && Number(words[2], out y) : words.Length == 2 && Number(words[1], out x);
+        bool numbers = words.Length == 3 ? (words[0] == "set" || Number(words[1], out x)) && Number(words[2], out y) : words.Length == 2 && Number(words[1], out x);
         switch (words.FirstOrDefault())
         {
             case "click" when words.Length == 2 && Shown<Button>(words[1]) is Button button:
@@ -50,6 +50,14 @@ public static class Program
                 pointer.Press(new Vector2(x, y));
                 Engine.Step();
                 pointer.Release();
+                Engine.Step();
+                break;
+            case "set" when numbers && Shown<Slider>(words[1]) is Slider slider:
+                slider.value = y;
+                Engine.Step();
+                break;
+            case "set" when numbers && Shown<TMP_Dropdown>(words[1]) is TMP_Dropdown dropdown:
+                dropdown.value = (int)y;
                 Engine.Step();
                 break;
             case "wait" when numbers:
@@ -88,6 +96,10 @@ public static class Program
         string buttons = "";
         foreach (GameObject o in Engine.objects.Where(o => o.activeInHierarchy))
         {
+            if (o.GetComponent<Slider>() is Slider slider)
+                Console.WriteLine($"{o.name}: {slider.value:0.##}");
+            if (o.GetComponent<TMP_Dropdown>() is TMP_Dropdown dropdown)
+                Console.WriteLine($"{o.name}: option {dropdown.value}");
             if (o.GetComponent<TMP_Text>() is TMP_Text text)
                 Console.WriteLine($"{o.name}: {text.text.Replace("\n", " / ")}");
             if (o.GetComponent<LineRenderer>() is LineRenderer line && !line.GetPosition(1).Equals(default(Vector3)))

@@ -1,6 +1,7 @@
 // The host's part of the scenes: what each scene file would hold (objects, names, tags, components,
 // public fields and button wiring), made in code, since no scene files or art ship here.
 using System;
+using System.Reflection;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -10,7 +11,10 @@ public static class Scenes
 {
     public static void Register()
     {
+        SceneManager.scenesInBuild[0] = MainMenu;
         SceneManager.scenesInBuild[1] = Game;
+        SceneManager.scenesInBuild[2] = Help;
+        SceneManager.scenesInBuild[3] = Dropdowns;
     }
 
     private static T Add<T>(string name, GameObject parent = null) where T : Component, new()
@@ -60,6 +64,54 @@ public static class Scenes
         // Set at 180 degrees on the axis it shakes about.
         face.transform.rotation = happy ? Quaternion.Euler(0f, 0f, 180f) : Quaternion.Euler(0f, 180f, 0f);
         return Hidden(face.gameObject);
+    }
+
+    /// <summary>Scene 0: the main menu and its turning ball.</summary>
+    public static void MainMenu()
+    {
+        MainPageController menu = Add<MainPageController>("MainMenu");
+        menu.gameObject.AddComponent<MainBallRovolve>().BigBall = new GameObject("BigBall");
+        Button("Play", menu.LoadGame);
+        Button("Help", menu.LoadHelp);
+        Button("Exit", menu.ExitApplication);
+    }
+
+    /// <summary>Scene 2: the help pages and the volume settings.</summary>
+    public static void Help()
+    {
+        HelpMenuController help = Add<HelpMenuController>("HelpMenu");
+        help.MusicSlider = Add<Slider>("Music");
+        help.MusicSlider.onValueChanged.AddListener(help.SaveMusicVolume);
+        help.EffectSlider = Add<Slider>("Effect");
+        help.EffectSlider.onValueChanged.AddListener(help.SaveEffectVolume);
+        help.Pages = new[]
+        {
+            Page("Page1", "Mark one ball a turn. Mark the last free ball of a row, a column or the long diagonal to score its length and play again."),
+            Hidden(Page("Page2", "When all 55 balls are marked, the higher score wins the round; a tie goes to you.")),
+            Hidden(Page("Page3", "The first to win 5 rounds wins the match.")),
+        };
+        Button("Previous", help.ShowPreviousPage);
+        Button("Next", help.ShowNextPage);
+        Button("Back", help.ShowMainMenu);
+    }
+
+    private static GameObject Page(string name, string text)
+    {
+        TextMeshProUGUI page = Add<TextMeshProUGUI>(name);
+        page.text = text;
+        return page.gameObject;
+    }
+
+    /// <summary>Scene 3: the dropdown sample; its fields are private, set as a scene file sets them.</summary>
+    public static void Dropdowns()
+    {
+        DropdownSample sample = Add<DropdownSample>("DropdownSample");
+        TMP_Dropdown withPlaceholder = Add<TMP_Dropdown>("DropdownWithPlaceholder");
+        withPlaceholder.value = -1;
+        foreach (var (field, value) in new (string, Component)[] { ("text", Add<TextMeshProUGUI>("Text")),
+            ("dropdownWithoutPlaceholder", Add<TMP_Dropdown>("DropdownWithoutPlaceholder")), ("dropdownWithPlaceholder", withPlaceholder) })
+            typeof(DropdownSample).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(sample, value);
+        Button("Show", sample.OnButtonClick);
     }
 
     /// <summary>Scene 1: the board, its lines, scores, sounds and panels.</summary>

@@ -7,6 +7,12 @@ public class HelpMenuController : MonoBehaviour
     public Slider MusicSlider;
     public Slider EffectSlider;
 
+    /// <summary>
+    /// The help pages, one shown at a time; the first starts shown.
+    /// </summary>
+    public GameObject[] Pages;
+    private int m_Page;
+
     private void Awake()
     {
         // The defaults of 1 and 0.8 apply until a value has been saved.
@@ -21,7 +27,10 @@ public class HelpMenuController : MonoBehaviour
 
     public void ShowNextPage()
     {
-        
+        // The pages do not turn past the last one.
+        Pages[m_Page].SetActive(false);
+        m_Page = System.Math.Min(m_Page + 1, Pages.Length - 1);
+        Pages[m_Page].SetActive(true);
     }
 
     public void SaveMusicVolume(float MusicVolume)
@@ -36,6 +45,8 @@ public class HelpMenuController : MonoBehaviour
 
     public void ShowPreviousPage()
     {
-        
+        Pages[m_Page].SetActive(false);
+        m_Page = System.Math.Max(m_Page - 1, 0);
+        Pages[m_Page].SetActive(true);
     }
 }

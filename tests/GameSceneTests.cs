@@ -90,8 +90,17 @@ public class GameSceneTests : HostTests
         Assert.Contains("[sound] " + sound, Output.ToString());
         Assert.True(Shown(face));
 
+        // The face shakes about the axis it was set at 180 degrees on, within 170..190.
+        Vector3 before = Get<Transform>(face).rotation.eulerAngles;
+        Program.Run("wait 0.1");
+        float angle = youWin ? Get<Transform>(face).rotation.eulerAngles.z : Get<Transform>(face).rotation.eulerAngles.y;
+        Assert.NotEqual(before, Get<Transform>(face).rotation.eulerAngles);
+        Assert.InRange(angle, 169f, 191f);
+
         Program.Run("click Close");
         Assert.False(Shown("WinnerPanel") || Shown(face));
+        Program.Run("click Menu");
+        Assert.Equal(0, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
     }
 
     [Fact]
