@@ -123,8 +123,6 @@ namespace UnityEngine
         public int GetInteger(string name) => m_Values.GetValueOrDefault(name);
 
         public void SetBool(string name, bool value) => m_Values[name] = value ? 1 : 0;
-
-        public bool GetBool(string name) => m_Values.GetValueOrDefault(name) != 0;
     }
 
     public class ParticleSystem : Component
