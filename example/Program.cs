@@ -37,14 +37,15 @@ public static class Program
     {
         string[] words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         float x = 0, y = 0;
-        bool numbers = words.Length == 3 ? (words[0] == "set" || Number(words[1], out x)) && Number(words[2], out y) : words.Length == 2 && Number(words[1], out x);
+        bool first = words.Length > 1 && Number(words[1], out x);
+        bool second = words.Length > 2 && Number(words[2], out y);
         switch (words.FirstOrDefault())
         {
             case "click" when words.Length == 2 && Shown<Button>(words[1]) is Button button:
                 button.onClick.Invoke();
                 Engine.Step();
                 break;
-            case "ball" when numbers:
+            case "ball" when words.Length == 3 && first && second:
                 // A press over the point (x, y), then a release, one frame each.
                 Pointer pointer = Application.isMobilePlatform ? Touchscreen.current : Mouse.current;
                 pointer.Press(new Vector2(x, y));
@@ -52,15 +53,15 @@ public static class Program
                 pointer.Release();
                 Engine.Step();
                 break;
-            case "set" when numbers && Shown<Slider>(words[1]) is Slider slider:
+            case "set" when words.Length == 3 && second && Shown<Slider>(words[1]) is Slider slider:
                 slider.value = y;
                 Engine.Step();
                 break;
-            case "set" when numbers && Shown<TMP_Dropdown>(words[1]) is TMP_Dropdown dropdown:
+            case "set" when words.Length == 3 && second && Shown<TMP_Dropdown>(words[1]) is TMP_Dropdown dropdown:
                 dropdown.value = (int)y;
                 Engine.Step();
                 break;
-            case "wait" when numbers:
+            case "wait" when words.Length == 2 && first:
                 for (double end = Engine.time + x - 1e-4; Engine.time < end;)
                     Engine.Step();
                 break;
