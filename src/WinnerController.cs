@@ -33,6 +33,7 @@ public class WinnerController : MonoBehaviour
                 YourMessage.text = "You won the game";
                 GameAudio.Play("Win");
                 HappyFace.SetActive(true);
+                SadFace.SetActive(false);
             }
             else // CPU Won
             {
@@ -40,6 +41,7 @@ public class WinnerController : MonoBehaviour
                 YourMessage.text = "You lost the game";
                 GameAudio.Play("Lost");
                 SadFace.SetActive(true);
+                HappyFace.SetActive(false);
             }
         }
     }

@@ -97,6 +97,11 @@ public class GameSceneTests : HostTests
         Assert.NotEqual(before, Get<Transform>(face).rotation.eulerAngles);
         Assert.InRange(angle, 169f, 191f);
 
+        // A later result of the other kind shows only its own face.
+        WinnerController.PlayerWon = youWin ? 2 : 1;
+        Program.Run("wait 0.1");
+        Assert.False(Shown(face));
+
         Program.Run("click Close");
         Assert.False(Shown("WinnerPanel") || Shown(face));
         Program.Run("click Menu");
