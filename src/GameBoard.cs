@@ -10,7 +10,7 @@ public class GameBoard
     /// Cell value 0 means unmarked and 1 means marked; cells with i + j &gt; 9 lie outside the
     /// triangle and are never read.
     /// </summary>
-    private int[,] zero = new int[10, 10];
+    private int[,] marks = new int[10, 10];
     /// <summary>
     /// List of unmarked cells, rebuilt after every mark so its length always equals MovesRemaining.
     /// </summary>
@@ -58,7 +58,7 @@ public class GameBoard
         {
             for (int j = 0; j < maxElements; j++)
             {
-                zero[i, j] = 0;
+                marks[i, j] = 0;
             }
 
             // Each successive row is one cell shorter, which keeps the loop inside the triangle.
@@ -87,7 +87,7 @@ public class GameBoard
         {
             for (int j = 0; j < maxElements; j++)
             {
-                if (zero[i, j] == 0)
+                if (marks[i, j] == 0)
                 {
                     balls[index].x = i;
                     balls[index].y = j;
@@ -125,7 +125,7 @@ public class GameBoard
                 // is the cell that completes the line.
                 for (j = 0; j < maxElement; j++)
                 {
-                    if (zero[i, j] == 1)
+                    if (marks[i, j] == 1)
                     {
                         colunmOneCount++;
                     }
@@ -154,7 +154,7 @@ public class GameBoard
 
                     for (int l = 0; l < maxRowElements; l++)
                     {
-                        if (zero[l, ConsecutiveYPosition] == 1)
+                        if (marks[l, ConsecutiveYPosition] == 1)
                         {
                             colunmOneCount++;
                         }
@@ -186,7 +186,7 @@ public class GameBoard
                         // Walks the anti-diagonal from (0,9) down to (9,0), covering 10 cells.
                         while (currentY < currentX)
                         {
-                            if (zero[currentY, CurrentIndex] == 1)
+                            if (marks[currentY, CurrentIndex] == 1)
                             {
                                 colunmOneCount++;  
                             }                                    
@@ -219,7 +219,7 @@ public class GameBoard
 
                 for (i = 0; i < maxElement; i++)
                 {
-                    if (zero[i, j] == 1)
+                    if (marks[i, j] == 1)
                     {
                         colunmOneCount++;
                     }
@@ -247,7 +247,7 @@ public class GameBoard
 
                     for (int l = 0; l < maxRowElements; l++)
                     {
-                        if (zero[ConsecutiveXPosition, l] == 1)
+                        if (marks[ConsecutiveXPosition, l] == 1)
                         {
                             colunmOneCount++;
                         }
@@ -278,7 +278,7 @@ public class GameBoard
 
                         while (currentY < currentX)
                         {
-                            if (zero[currentY, CurrentIndex] == 1)
+                            if (marks[currentY, CurrentIndex] == 1)
                             {
                                 colunmOneCount++;                                
                             }
@@ -311,7 +311,7 @@ public class GameBoard
 
             while (i < maxElement)
             {
-                if (zero[i, j] == 1)
+                if (marks[i, j] == 1)
                 {
                     colunmOneCount++;
                 }
@@ -398,7 +398,7 @@ public class GameBoard
 
             while (i < maxElement)
             {
-                if (zero[i, j] == 1)
+                if (marks[i, j] == 1)
                 {
                     colunmOneCount++;
                 }
@@ -422,7 +422,7 @@ public class GameBoard
 
         for (j = 0; j < MaxRowTillEnd; j++)
         {
-            if (zero[i, j] == 1)
+            if (marks[i, j] == 1)
             {
                 colunmOneCount++;
             }
@@ -443,7 +443,7 @@ public class GameBoard
 
         for (i = 0; i < MaxElement; i++)
         {
-            if (zero[i, j] == 1)
+            if (marks[i, j] == 1)
             {
                 colunmOneCount++;
             }
@@ -467,9 +467,9 @@ public class GameBoard
     /// </summary>
     public bool MarkPosition(int xPosition, int yPosition)
     {
-        if (zero[xPosition, yPosition] == 0)
+        if (marks[xPosition, yPosition] == 0)
         {
-            zero[xPosition, yPosition] = 1;
+            marks[xPosition, yPosition] = 1;
             MovesRemaining--;
             UpdateRemainingBalls();
             return true;
@@ -480,7 +480,7 @@ public class GameBoard
 
     public bool CheckPosition(int xPosition, int yPosition)
     {
-        if (zero[xPosition, yPosition] == 0)
+        if (marks[xPosition, yPosition] == 0)
         {
             return true;
         }
