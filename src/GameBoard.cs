@@ -113,13 +113,13 @@ public class GameBoard
             int i, j;
 
             int maxElement = maxBalls;
-            int colunmOneCount;
+            int markedCount;
             int ConsecutiveXPosition = -1;
             int ConsecutiveYPosition = -1;
 
             for (i = 0; i < maxBalls; i++)
             {
-                colunmOneCount = 0;
+                markedCount = 0;
 
                 // The last zero seen in this line is recorded; when exactly one zero remains, it
                 // is the cell that completes the line.
@@ -127,7 +127,7 @@ public class GameBoard
                 {
                     if (marks[i, j] == 1)
                     {
-                        colunmOneCount++;
+                        markedCount++;
                     }
                     else
                     {
@@ -137,11 +137,11 @@ public class GameBoard
                 }
 
                 // cpu can dirctly score on column
-                if (colunmOneCount == maxElement - 1)
+                if (markedCount == maxElement - 1)
                 {
                     ball.xPosition = ConsecutiveXPosition;
                     ball.yPosition = ConsecutiveYPosition;
-                    ball.columnScore = colunmOneCount + 1;
+                    ball.columnScore = markedCount + 1;
                     ball.ScoredOnColumn = true;
                     
                     MarkPosition(ConsecutiveXPosition, ConsecutiveYPosition);
@@ -150,19 +150,19 @@ public class GameBoard
                     // also complete it and score both lines.
                     int maxRowElements = maxBalls - ConsecutiveYPosition;
 
-                    colunmOneCount = 0;
+                    markedCount = 0;
 
                     for (int l = 0; l < maxRowElements; l++)
                     {
                         if (marks[l, ConsecutiveYPosition] == 1)
                         {
-                            colunmOneCount++;
+                            markedCount++;
                         }
                     }
 
-                    if (colunmOneCount == maxRowElements)
+                    if (markedCount == maxRowElements)
                     {
-                        ball.rowScore = colunmOneCount;
+                        ball.rowScore = markedCount;
                         ball.ScoredOnRow = true;
                     }
 
@@ -179,7 +179,7 @@ public class GameBoard
                         (ConsecutiveXPosition == 9 && ConsecutiveYPosition == 0))
                     {
                         int currentX = maxBalls;
-                        colunmOneCount = 0;
+                        markedCount = 0;
                         int currentY = 0;
                         int CurrentIndex = 9;
 
@@ -188,15 +188,15 @@ public class GameBoard
                         {
                             if (marks[currentY, CurrentIndex] == 1)
                             {
-                                colunmOneCount++;  
+                                markedCount++;  
                             }                                    
                             CurrentIndex--;
                             currentY++;
                         }
 
-                        if (colunmOneCount == currentX)
+                        if (markedCount == currentX)
                         {                            
-                            ball.diagonalScore = colunmOneCount;
+                            ball.diagonalScore = markedCount;
                             ball.ScoredOnDiagonal = true;
                         }
                     }
@@ -215,13 +215,13 @@ public class GameBoard
             for (j = 0; j < maxBalls; j++)
             {
 
-                colunmOneCount = 0;
+                markedCount = 0;
 
                 for (i = 0; i < maxElement; i++)
                 {
                     if (marks[i, j] == 1)
                     {
-                        colunmOneCount++;
+                        markedCount++;
                     }
                     else
                     {
@@ -231,11 +231,11 @@ public class GameBoard
                 }
 
                 // cpu can dirctly score on row
-                if (colunmOneCount == maxElement - 1)
+                if (markedCount == maxElement - 1)
                 {
                     ball.xPosition = ConsecutiveXPosition;
                     ball.yPosition = ConsecutiveYPosition;
-                    ball.rowScore = colunmOneCount + 1;
+                    ball.rowScore = markedCount + 1;
                     ball.ScoredOnRow = true;                  
 
                     MarkPosition(ConsecutiveXPosition, ConsecutiveYPosition);
@@ -243,19 +243,19 @@ public class GameBoard
                     // Here the perpendicular line is row x, which has 10 - x cells.
                     int maxRowElements = maxBalls - ConsecutiveXPosition;
 
-                    colunmOneCount = 0;
+                    markedCount = 0;
 
                     for (int l = 0; l < maxRowElements; l++)
                     {
                         if (marks[ConsecutiveXPosition, l] == 1)
                         {
-                            colunmOneCount++;
+                            markedCount++;
                         }
                     }
 
-                    if (colunmOneCount == maxRowElements)
+                    if (markedCount == maxRowElements)
                     {
-                        ball.columnScore = colunmOneCount;
+                        ball.columnScore = markedCount;
                         ball.ScoredOnColumn = true;
                     }
 
@@ -272,7 +272,7 @@ public class GameBoard
                     {
 
                         int currentX = maxBalls;
-                        colunmOneCount = 0;
+                        markedCount = 0;
                         int currentY = 0;
                         int CurrentIndex = 9;
 
@@ -280,16 +280,16 @@ public class GameBoard
                         {
                             if (marks[currentY, CurrentIndex] == 1)
                             {
-                                colunmOneCount++;                                
+                                markedCount++;                                
                             }
                                
                             CurrentIndex--;
                             currentY++;
                         }
 
-                        if (colunmOneCount == currentX)
+                        if (markedCount == currentX)
                         {       
-                            ball.diagonalScore = colunmOneCount;
+                            ball.diagonalScore = markedCount;
                             ball.ScoredOnDiagonal = true;
                         }
                     }
@@ -302,7 +302,7 @@ public class GameBoard
 
             // check for diagonal
             maxElement = maxBalls;
-            colunmOneCount = 0;
+            markedCount = 0;
             ConsecutiveXPosition = -1;
             ConsecutiveYPosition = -1;
 
@@ -313,7 +313,7 @@ public class GameBoard
             {
                 if (marks[i, j] == 1)
                 {
-                    colunmOneCount++;
+                    markedCount++;
                 }
                 else
                 {
@@ -325,11 +325,11 @@ public class GameBoard
             }
 
             // if cpu can score diagonaly
-            if (colunmOneCount == maxElement - 1)
+            if (markedCount == maxElement - 1)
             {
                 ball.xPosition = ConsecutiveXPosition;
                 ball.yPosition = ConsecutiveYPosition;
-                ball.diagonalScore = colunmOneCount + 1;
+                ball.diagonalScore = markedCount + 1;
                 ball.ScoredOnDiagonal = true;
 
                 MarkPosition(ConsecutiveXPosition, ConsecutiveYPosition);
@@ -379,7 +379,7 @@ public class GameBoard
     /// </summary>
     public BallProperties ScoredOnPosition(BallProperties currentBall)
     {
-        int maxElement, i, j, colunmOneCount;
+        int maxElement, i, j, markedCount;
         if ((currentBall.xPosition == 0 && currentBall.yPosition == 9) ||
             (currentBall.xPosition == 1 && currentBall.yPosition == 8) ||
             (currentBall.xPosition == 2 && currentBall.yPosition == 7) ||
@@ -392,7 +392,7 @@ public class GameBoard
             (currentBall.xPosition == 9 && currentBall.yPosition == 0))
         {
             maxElement = maxBalls;
-            colunmOneCount = 0;
+            markedCount = 0;
             i = 0;
             j = 9;
 
@@ -400,15 +400,15 @@ public class GameBoard
             {
                 if (marks[i, j] == 1)
                 {
-                    colunmOneCount++;
+                    markedCount++;
                 }
                 i++;
                 j--;
             }
 
-            if (colunmOneCount == maxElement)
+            if (markedCount == maxElement)
             {
-                currentBall.diagonalScore = colunmOneCount;
+                currentBall.diagonalScore = markedCount;
                 currentBall.ScoredOnDiagonal = true;                
             }
         }
@@ -417,27 +417,27 @@ public class GameBoard
         // checking for column        
         int MaxRowTillEnd = maxBalls - currentBall.xPosition;
 
-        colunmOneCount = 0;
+        markedCount = 0;
         i = currentBall.xPosition;
 
         for (j = 0; j < MaxRowTillEnd; j++)
         {
             if (marks[i, j] == 1)
             {
-                colunmOneCount++;
+                markedCount++;
             }
         }
 
-        if (MaxRowTillEnd == colunmOneCount)
+        if (MaxRowTillEnd == markedCount)
         {
-            currentBall.columnScore = colunmOneCount;
+            currentBall.columnScore = markedCount;
             currentBall.ScoredOnColumn = true;
         }
 
         // checking for row scores
         int MaxElement = maxBalls - currentBall.yPosition;
 
-        colunmOneCount = 0;
+        markedCount = 0;
         i = 0;
         j = currentBall.yPosition;
 
@@ -445,13 +445,13 @@ public class GameBoard
         {
             if (marks[i, j] == 1)
             {
-                colunmOneCount++;
+                markedCount++;
             }
         }
 
-        if (MaxElement == colunmOneCount)
+        if (MaxElement == markedCount)
         {
-            currentBall.rowScore = colunmOneCount;
+            currentBall.rowScore = markedCount;
             currentBall.ScoredOnRow = true;
         }
 
