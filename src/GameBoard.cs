@@ -178,23 +178,23 @@ public class GameBoard
                         (ConsecutiveXPosition == 8 && ConsecutiveYPosition == 1) ||
                         (ConsecutiveXPosition == 9 && ConsecutiveYPosition == 0))
                     {
-                        int currentX = maxBalls;
+                        int diagonalLength = maxBalls;
                         markedCount = 0;
-                        int currentY = 0;
-                        int CurrentIndex = 9;
+                        int currentX = 0;
+                        int currentY = 9;
 
                         // Walks the anti-diagonal from (0,9) down to (9,0), covering 10 cells.
-                        while (currentY < currentX)
+                        while (currentX < diagonalLength)
                         {
-                            if (marks[currentY, CurrentIndex] == 1)
+                            if (marks[currentX, currentY] == 1)
                             {
                                 markedCount++;  
                             }                                    
-                            CurrentIndex--;
-                            currentY++;
+                            currentY--;
+                            currentX++;
                         }
 
-                        if (markedCount == currentX)
+                        if (markedCount == diagonalLength)
                         {                            
                             ball.diagonalScore = markedCount;
                             ball.ScoredOnDiagonal = true;
@@ -271,23 +271,23 @@ public class GameBoard
                         (ConsecutiveXPosition == 9 && ConsecutiveYPosition == 0))
                     {
 
-                        int currentX = maxBalls;
+                        int diagonalLength = maxBalls;
                         markedCount = 0;
-                        int currentY = 0;
-                        int CurrentIndex = 9;
+                        int currentX = 0;
+                        int currentY = 9;
 
-                        while (currentY < currentX)
+                        while (currentX < diagonalLength)
                         {
-                            if (marks[currentY, CurrentIndex] == 1)
+                            if (marks[currentX, currentY] == 1)
                             {
                                 markedCount++;                                
                             }
                                
-                            CurrentIndex--;
-                            currentY++;
+                            currentY--;
+                            currentX++;
                         }
 
-                        if (markedCount == currentX)
+                        if (markedCount == diagonalLength)
                         {       
                             ball.diagonalScore = markedCount;
                             ball.ScoredOnDiagonal = true;
