@@ -60,9 +60,9 @@ public class PlayerMovement : MonoBehaviour
     // game flags etc.
     private bool Players_Turn = true;
 
-    private int Player1Socre = 0;
+    private int Player1Score = 0;
 
-    private int Player2Socre = 0;
+    private int Player2Score = 0;
 
     private bool GameIsRunning;
 
@@ -229,19 +229,19 @@ public class PlayerMovement : MonoBehaviour
                 // A tie goes to the player.
                 if (PlayerScore >= ExactCPUScore)
                 {                    
-                    Player1Socre++;
-                    Player1Animation.SetInteger("Scored", Player1Socre);
+                    Player1Score++;
+                    Player1Animation.SetInteger("Scored", Player1Score);
                     Player1Particle.Play();
                 }
                 else
                 {                    
-                    Player2Socre++;
-                    Player2Animation.SetInteger("Scored", Player2Socre);
+                    Player2Score++;
+                    Player2Animation.SetInteger("Scored", Player2Score);
                     Player2Particle.Play();
                 }
 
 
-                if (Player1Socre < 5 && Player2Socre < 5)
+                if (Player1Score < 5 && Player2Score < 5)
                 {                    
                     ArrowAnimation.SetInteger("PlayerChance", 0);
                     GameAudio.Pause("BGMusic");
@@ -251,7 +251,7 @@ public class PlayerMovement : MonoBehaviour
                 {
                     GameOver.SetActive(true);
 
-                    if (Player1Socre > Player2Socre)
+                    if (Player1Score > Player2Score)
                         WinnerController.PlayerWon = 1;
                     else
                         WinnerController.PlayerWon = 2;
