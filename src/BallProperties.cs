@@ -18,5 +18,5 @@ public class BallProperties
     /// <summary>
     /// Set when the CPU could complete no line and took a random free cell.
     /// </summary>
-    public bool RandomPostion = false;
+    public bool RandomPosition = false;
 }

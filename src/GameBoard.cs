@@ -352,7 +352,7 @@ public class GameBoard
 
                 ball.xPosition = balls[RandomIndex].x;
                 ball.yPosition = balls[RandomIndex].y;
-                ball.RandomPostion = true;
+                ball.RandomPosition = true;
 
                 MarkPosition(ball.xPosition, ball.yPosition);
 

@@ -375,7 +375,7 @@ public class PlayerMovement : MonoBehaviour
                 game.CPUTurn = true;
             }
 
-            if (ball.RandomPostion)
+            if (ball.RandomPosition)
             {
                 game.CPUTurn = false;                
                 StartCoroutine(LoadBallsSlowly(ball.xPosition, ball.yPosition, 4, 0));

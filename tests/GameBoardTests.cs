@@ -73,7 +73,7 @@ public class GameBoardTests
         Assert.Equal((0, 9, true, 1), (second.xPosition, second.yPosition, second.ScoredOnRow, second.rowScore));
 
         BallProperties random = game.LetCPUPlay();
-        Assert.True(random.RandomPostion);
+        Assert.True(random.RandomPosition);
         Assert.False(game.CheckPosition(random.xPosition, random.yPosition));
         Assert.Equal(52, game.MovesRemaining);
 
