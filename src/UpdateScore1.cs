@@ -6,7 +6,7 @@ public class UpdateScore1 : MonoBehaviour
     private int m_PlayerScore;
     private Animator animator;
     private bool PlayerAnimation;
-    private int i;
+    private int m_AnimationFrames;
     public TextMeshPro PlayerScoreText;
     public bool UpdatePlayerScore;
 
@@ -20,7 +20,7 @@ public class UpdateScore1 : MonoBehaviour
     void Start()
     {
         m_PlayerScore = 0;
-        i = 0;
+        m_AnimationFrames = 0;
         animator = GetComponent<Animator>();
     }
 
@@ -52,10 +52,10 @@ public class UpdateScore1 : MonoBehaviour
             // while UpdatePlayerScore is false.
             if (PlayerAnimation)
             {
-                i++;
-                if (i >= 30)
+                m_AnimationFrames++;
+                if (m_AnimationFrames >= 30)
                 {
-                    i = 0;
+                    m_AnimationFrames = 0;
                     animator.SetBool("Changed", false);
                     PlayerAnimation = false;
                 }

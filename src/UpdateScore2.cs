@@ -6,7 +6,7 @@ public class UpdateScore2 : MonoBehaviour
     private int m_CPUScore;
     private Animator animator;
     private bool CPUAnimation;
-    private int x;
+    private int m_AnimationFrames;
     public TextMeshPro CPUScoreText;
     public bool UpdateCPUScore;
 
@@ -20,7 +20,7 @@ public class UpdateScore2 : MonoBehaviour
     void Start()
     {
         m_CPUScore = 0;
-        x = 0;
+        m_AnimationFrames = 0;
         animator = GetComponent<Animator>();
     }
 
@@ -50,10 +50,10 @@ public class UpdateScore2 : MonoBehaviour
         // 30 frames.
         if (CPUAnimation)
         {
-            x++;
-            if (x >= 30)
+            m_AnimationFrames++;
+            if (m_AnimationFrames >= 30)
             {
-                x = 0;
+                m_AnimationFrames = 0;
                 animator.SetBool("Changed", false);
                 CPUAnimation = false;
             }
