@@ -23,11 +23,11 @@ public class WinnerController : MonoBehaviour
         {
             // Copy and clear first, so the message, sound and face are set once per result, not
             // every frame.
-            int i = PlayerWon;
+            int winner = PlayerWon;
             PlayerWon = 0;
-            Debug.Log(i);
+            Debug.Log(winner);
             // Any positive value other than 1 is treated as a computer win.
-            if (i == 1) // Player 1 Won
+            if (winner == 1) // Player 1 Won
             {
                 Congrats.text = "Congratulations !!!";
                 YourMessage.text = "You won the game";
